@@ -120,8 +120,7 @@ namespace UnityEngine
 
         private static float Angle(double radians)
         {
-            double degrees = Mathf.Degrees(radians) % 360.0;
-            return (float)(degrees < 0.0 ? degrees + 360.0 : degrees);
+            return (float)((Mathf.Degrees(radians) % 360.0 + 360.0) % 360.0);
         }
     }
 
