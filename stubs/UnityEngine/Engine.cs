@@ -298,9 +298,10 @@ namespace UnityEngine
                 Vector3 scale = o.transform.localScale;
                 float radius = Math.Max(scale.x, Math.Max(scale.y, scale.z)) / 2f;
                 Vector3 toCentre = o.transform.position - ray.origin;
+                float centreSquared = Vector3.Dot(toCentre, toCentre);
                 float along = Vector3.Dot(toCentre, ray.direction);
-                float apart = Vector3.Dot(toCentre, toCentre) - along * along;
-                if (Vector3.Dot(toCentre, toCentre) <= radius * radius || apart > radius * radius)
+                float apart = centreSquared - along * along;
+                if (centreSquared <= radius * radius || apart > radius * radius)
                 {
                     continue;
                 }
