@@ -259,9 +259,9 @@ frames 49");
         this.Play(@"
 scene Main" + Camera + @"
 object Book 0 0 -10
-add Book Βοοκ AudioSource
-set Book.Βοοκ.aTexture bookPage
-set Book.Βοοκ.clip leaf
+add Book Book AudioSource
+set Book.Book.aTexture bookPage
+set Book.Book.clip leaf
 object page1 10 0 0
 object page2 -10 0 0
 object page3 0 10 0
@@ -274,7 +274,7 @@ click page3");
         Assert.Contains("Book plays leaf", this.Play("click Book"));
         Assert.Equal("texture bookPage (240.00, 60.00, 800.00, 600.00)\nbutton Κλείσιμο (670.00, 605.00, 90.00, 30.00)\n", this.Play("screen"));
         Assert.Equal("", this.Play("gui Κλείσιμο\nscreen"));
-        Βοοκ book = GameObject.Find("Book").GetComponent<Βοοκ>();
+        Book book = GameObject.Find("Book").GetComponent<Book>();
         book.aTexture = null;
         book.display = true;
         Assert.Equal("Error: Assign a Texture in the inspector.\n", this.Play("frames 1\nscreen"));

@@ -1,6 +1,6 @@
 using UnityEngine;
 [System.Serializable]
-public class Βοοκ : MonoBehaviour {
+public class Book : MonoBehaviour {
 	
 	private RaycastHit hit;
 	private Ray ray;
