@@ -24,39 +24,33 @@ public class ButtonPressed : MonoBehaviour
     {
         this.findObj = GameObject.Find("ButtonUp1");
         Vector3 localPosition = this.findObj.transform.localPosition;
-        float num = -0.45f;
-        float num2 = localPosition.z = num;
+        localPosition.z = -0.45f;
         // Position is a struct; the edited copy has to be written back to the transform.
-        Vector3 vector2 = this.findObj.transform.localPosition = localPosition;
+        this.findObj.transform.localPosition = localPosition;
         this.findObj = GameObject.Find("ButtonUp2");
         localPosition = this.findObj.transform.localPosition;
-        num = -0.45f;
-        num2 = localPosition.z = num;
-        vector2 = this.findObj.transform.localPosition = localPosition;
+        localPosition.z = -0.45f;
+        this.findObj.transform.localPosition = localPosition;
         this.findObj = GameObject.Find("ButtonUp3");
         localPosition = this.findObj.transform.localPosition;
-        num = -0.45f;
-        num2 = localPosition.z = num;
-        vector2 = this.findObj.transform.localPosition = localPosition;
+        localPosition.z = -0.45f;
+        this.findObj.transform.localPosition = localPosition;
     }
 
     public virtual void resetDown()
     {
         this.findObj = GameObject.Find("ButtonDown1");
         Vector3 localPosition = this.findObj.transform.localPosition;
-        float num = -0.45f;
-        float num2 = localPosition.z = num;
-        Vector3 vector2 = this.findObj.transform.localPosition = localPosition;
+        localPosition.z = -0.45f;
+        this.findObj.transform.localPosition = localPosition;
         this.findObj = GameObject.Find("ButtonDown2");
         localPosition = this.findObj.transform.localPosition;
-        num = -0.45f;
-        num2 = localPosition.z = num;
-        vector2 = this.findObj.transform.localPosition = localPosition;
+        localPosition.z = -0.45f;
+        this.findObj.transform.localPosition = localPosition;
         this.findObj = GameObject.Find("ButtonDown3");
         localPosition = this.findObj.transform.localPosition;
-        num = -0.45f;
-        num2 = localPosition.z = num;
-        vector2 = this.findObj.transform.localPosition = localPosition;
+        localPosition.z = -0.45f;
+        this.findObj.transform.localPosition = localPosition;
     }
 
     public virtual void Update()
@@ -122,8 +116,8 @@ public class ButtonPressed : MonoBehaviour
                 // Sinks the pressed button 0.1 along world z; it stays in until its row is reset.
                 float z = base.transform.position.z + 0.1f;
                 Vector3 position = base.transform.position;
-                float num2 = position.z = z;
-                Vector3 vector3 = base.transform.position = position;
+                position.z = z;
+                base.transform.position = position;
             }
         }
     }

@@ -9,15 +9,14 @@ public class CaveEntrance : MonoBehaviour
 {
 	public virtual void OnCollisionEnter(Collision col)
 	{
-        bool flag = true;
-        if ((col.transform.name == "TuxHero") && (GlobalVars.caveEnter == flag))
+        if ((col.transform.name == "TuxHero") && GlobalVars.caveEnter)
 		{
 			// Same spawn as checkpoint 4 in Actions.goToCheckPoint.
 			col.transform.position = new Vector3(85f, 59f, 300f);
             Vector3 euler = new Vector3(0f, 85f, 0f);
             Quaternion q = col.transform.rotation;
-            Vector3 vector3 = q.eulerAngles = euler;
-            Quaternion rotation = col.transform.rotation = q;
+            q.eulerAngles = euler;
+            col.transform.rotation = q;
         }
 	}
 }

@@ -15,8 +15,8 @@ public class CaveExit : MonoBehaviour
             col.transform.position = new Vector3(100f, 68f, 75f);
             Vector3 euler = new Vector3(0f, 180f, 0f);
             Quaternion q = col.transform.rotation;
-            Vector3 vector3 = q.eulerAngles = euler;
-            Quaternion rotation = col.transform.rotation = q;
+            q.eulerAngles = euler;
+            col.transform.rotation = q;
         }
 	}
 }

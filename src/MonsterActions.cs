@@ -22,20 +22,18 @@ public class MonsterActions : MonoBehaviour
         }
         if (!(base.transform.position.z >= 143f))
         {
-            int y = 0;
             Quaternion rotation = base.transform.rotation;
             // Writes a raw quaternion component, not an Euler angle.
-            float num2 = rotation.y = y;
-            Quaternion quaternion2 = base.transform.rotation = rotation;
+            rotation.y = 0f;
+            base.transform.rotation = rotation;
             // dir is only recorded here, not read.
             this.dir = 1;
         }
         if (!(base.transform.position.z <= 154f))
         {
-            int num3 = 360;
             Quaternion q = base.transform.rotation;
-            float num4 = q.y = num3;
-            Quaternion quaternion4 = base.transform.rotation = q;
+            q.y = 360f;
+            base.transform.rotation = q;
             this.dir = 0;
         }
     }

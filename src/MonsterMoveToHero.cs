@@ -17,15 +17,13 @@ public class MonsterMoveToHero : MonoBehaviour
         {
             target.GetComponent<Animation>().Play("idle");
             target.transform.LookAt(this.lookAtTarget);
-            int x = 0;
             Quaternion rotation = target.transform.rotation;
             // Zeroing x and z keeps the monster upright after LookAt.
-            float num2 = rotation.x = x;
-            Quaternion quaternion2 = target.transform.rotation = rotation;
-            int z = 0;
+            rotation.x = 0f;
+            target.transform.rotation = rotation;
             Quaternion q = target.transform.rotation;
-            float num4 = q.z = z;
-            Quaternion quaternion4 = target.transform.rotation = q;
+            q.z = 0f;
+            target.transform.rotation = q;
         }
 	}
 

@@ -18,23 +18,20 @@ public class MonsterMoveToHeroCave : MonoBehaviour
         if ((col.gameObject.name == "TuxHero") && (GlobalVars.MonsterInsideCaveAction == 0))
         {
             target.transform.LookAt(this.lookAtTarget);
-            int x = 0;
             Quaternion rotation = target.transform.rotation;
-            float num2 = rotation.x = x;
-            Quaternion quaternion2 = target.transform.rotation = rotation;
-            int z = 0;
+            rotation.x = 0f;
+            target.transform.rotation = rotation;
             Quaternion q = target.transform.rotation;
-            float num4 = q.z = z;
-            Quaternion quaternion4 = target.transform.rotation = q;
+            q.z = 0f;
+            target.transform.rotation = q;
         }
     }
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        bool flag = true;
         // Needs idle state and all four pages; the pages are used up, so this fires once per
         // collection.
-        if ((((GlobalVars.MonsterInsideCaveAction == 0) && (GlobalVars.page1Found == flag)) && (GlobalVars.page2Found == flag)) && ((GlobalVars.page3Found == flag) && (GlobalVars.page4Found == flag)))
+        if ((GlobalVars.MonsterInsideCaveAction == 0) && GlobalVars.page1Found && GlobalVars.page2Found && GlobalVars.page3Found && GlobalVars.page4Found)
         {
 			target.GetComponent<Animation>().Play("walk");
             GlobalVars.page1Found = false;
