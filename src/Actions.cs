@@ -138,7 +138,7 @@ public class Actions : MonoBehaviour
         }
         // One firework per frame with chance 1 in (100 + 100·n): 1/100 for the first, 1/200 for
         // the second, 1/300 for the third, so they spread out over time.
-        if (GlobalVars.win && (Mathf.FloorToInt(UnityEngine.Random.Range((float)0f, (float)(100.0 + (this.numFireworks * 100f)))) == 5.0))
+        if (GlobalVars.win && (Mathf.FloorToInt(UnityEngine.Random.Range(0f, 100f + (this.numFireworks * 100f))) == 5))
         {
             UnityEngine.Object.Instantiate(this.Firework, base.transform.position, Quaternion.identity);
             this.numFireworks++;
@@ -176,7 +176,7 @@ public class Actions : MonoBehaviour
         {
             GUI.DrawTexture(new Rect(10f, 220f, 80f, 60f), this.pageTexture, ScaleMode.ScaleToFit, false, 0f);
         }
-        if (GUI.Button(new Rect((float)(Screen.width - 60), (float)(Screen.height - 60), 50f, 50f), this.soundTexture))
+        if (GUI.Button(new Rect(Screen.width - 60, Screen.height - 60, 50f, 50f), this.soundTexture))
         {
             // music is a sign toggle (+1 on, -1 off); it must never be 0 or neither branch runs.
             GlobalVars.music *= -1;
@@ -191,13 +191,13 @@ public class Actions : MonoBehaviour
                 base.GetComponent<AudioSource>().Stop();
             }
         }
-        if (GUI.Button(new Rect((float)(Screen.width - 120), (float)(Screen.height - 60), 50f, 50f), this.menuTexture))
+        if (GUI.Button(new Rect(Screen.width - 120, Screen.height - 60, 50f, 50f), this.menuTexture))
         {
             Application.LoadLevel("Menu");
         }
         // Reset respawns at the current checkpoint; at checkpoint 6 it also resets the pillar
         // puzzle.
-        if (GUI.Button(new Rect((float)(Screen.width - 230), (float)(Screen.height - 60), 100f, 50f), "Επαναφορά"))
+        if (GUI.Button(new Rect(Screen.width - 230, Screen.height - 60, 100f, 50f), "Επαναφορά"))
         {
             GlobalVars.dead = true;
             if (GlobalVars.cp == 6)
