@@ -32,79 +32,70 @@ public class Actions : MonoBehaviour
         if (num == -1)
         {
             base.transform.position = new Vector3(0x9d, 0x44, 0x97);
-            Vector3 vector = new Vector3(0f, 255f, 0f);
             Quaternion rotation = base.transform.rotation;
             // Quaternion is a struct, so the copy is edited and written back; editing
             // transform.rotation in place would not stick.
-            rotation.eulerAngles = vector;
+            rotation.eulerAngles = new Vector3(0f, 255f, 0f);
             base.transform.rotation = rotation;
         }
         else if (num == 0)
         {
             base.transform.position = new Vector3(58f, 81f, 30f);
-            Vector3 vector2 = new Vector3(0f, -7f, 0f);
-            Quaternion quaternion2 = base.transform.rotation;
-            quaternion2.eulerAngles = vector2;
-            base.transform.rotation = quaternion2;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, -7f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 1)
         {
             base.transform.position = new Vector3(16.5f, 80f, 69f);
-            Vector3 vector3 = new Vector3(0f, -121f, 0f);
-            Quaternion quaternion3 = base.transform.rotation;
-            quaternion3.eulerAngles = vector3;
-            base.transform.rotation = quaternion3;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, -121f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 2)
         {
             base.transform.position = new Vector3(50f, 67.1f, 85f);
-            Vector3 vector4 = new Vector3(0f, -37f, 0f);
-            Quaternion quaternion4 = base.transform.rotation;
-            quaternion4.eulerAngles = vector4;
-            base.transform.rotation = quaternion4;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, -37f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 3)
         {
             base.transform.position = new Vector3(61f, 67.1f, 136f);
-            Vector3 vector5 = new Vector3(0f, 63f, 0f);
-            Quaternion quaternion5 = base.transform.rotation;
-            quaternion5.eulerAngles = vector5;
-            base.transform.rotation = quaternion5;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, 63f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 4)
         {
             // Same spot and heading CaveEntrance uses, so respawning at 4 matches entering the
             // cave.
             base.transform.position = new Vector3(85f, 59f, 300f);
-            Vector3 vector6 = new Vector3(0f, 85f, 0f);
-            Quaternion quaternion6 = base.transform.rotation;
-            quaternion6.eulerAngles = vector6;
-            base.transform.rotation = quaternion6;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, 85f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 5)
         {
             // Same spot and heading CaveExit uses after the cave stone falls.
             base.transform.position = new Vector3(100f, 68f, 75f);
-            Vector3 vector7 = new Vector3(0f, 180f, 0f);
-            Quaternion quaternion7 = base.transform.rotation;
-            quaternion7.eulerAngles = vector7;
-            base.transform.rotation = quaternion7;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, 180f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 6)
         {
             base.transform.position = new Vector3(119f, 68f, 37f);
-            Vector3 vector8 = new Vector3(0f, 142f, 0f);
-            Quaternion quaternion8 = base.transform.rotation;
-            quaternion8.eulerAngles = vector8;
-            base.transform.rotation = quaternion8;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, 142f, 0f);
+            base.transform.rotation = rotation;
         }
         else if (num == 7)
         {
             base.transform.position = new Vector3(174f, 68f, 77f);
-            Vector3 vector9 = new Vector3(0f, 357f, 0f);
-            Quaternion quaternion9 = base.transform.rotation;
-            quaternion9.eulerAngles = vector9;
-            base.transform.rotation = quaternion9;
+            Quaternion rotation = base.transform.rotation;
+            rotation.eulerAngles = new Vector3(0f, 357f, 0f);
+            base.transform.rotation = rotation;
         }
     }
 
