@@ -31,7 +31,7 @@ public class Actions : MonoBehaviour
         int num = GlobalVars.cp;
         if (num == -1)
         {
-            base.transform.position = new Vector3(0x9d, 0x44, 0x97);
+            base.transform.position = new Vector3(157f, 68f, 151f);
             Quaternion rotation = base.transform.rotation;
             // Quaternion is a struct, so the copy is edited and written back; editing
             // transform.rotation in place would not stick.
